@@ -55,8 +55,7 @@ namespace torneTec.PlatformObjects
         {
             // This fixed GUID identifies the device type to the base class. Changing it would
             // separate the extension from any configuration already stored under the old value.
-            Guid deviceGuid = new Guid("A769833B-3BFC-42CA-B4A4-49BCA95B7BC3");
-            return deviceGuid;
+            return new Guid("A769833B-3BFC-42CA-B4A4-49BCA95B7BC3");
         }
 
         [Browsable(false)]
@@ -232,11 +231,7 @@ namespace torneTec.PlatformObjects
         {
             // Every device property name maps to an empty string, so neither change callback below
             // ever updates an XGrid property.
-            String propertyName = "";
-
-            propertyName = "";
-
-            return propertyName;
+            return "";
         }
 
         /// <summary>

@@ -475,8 +475,7 @@ namespace torneTec.PlatformObjects
             {
                 STAInvoker.STACallWrapper<bool> callWrapper = new STAInvoker.STACallWrapper<bool>(
                     ((IPmIMCPlatform)this).CanStartMeasurement);
-                bool clr_result = m_STAInvoker.Call<bool>(callWrapper);
-                return clr_result;
+                return m_STAInvoker.Call<bool>(callWrapper);
             }
             else
             {
@@ -495,8 +494,7 @@ namespace torneTec.PlatformObjects
             {
                 STAInvoker.STACallWrapper<bool> callWrapper = new STAInvoker.STACallWrapper<bool>(
                     ((IPmIMCPlatform)this).CanStopMeasurement);
-                bool clr_result = m_STAInvoker.Call<bool>(callWrapper);
-                return clr_result;
+                return m_STAInvoker.Call<bool>(callWrapper);
             }
             else
             {
@@ -591,8 +589,7 @@ namespace torneTec.PlatformObjects
             {
                 STAInvoker.STACallWrapper<bool> callWrapper = new STAInvoker.STACallWrapper<bool>(
                     ((IPmIMCPlatform)this).CanStartOnlineCalibration);
-                bool clr_result = m_STAInvoker.Call<bool>(callWrapper);
-                return clr_result;
+                return m_STAInvoker.Call<bool>(callWrapper);
             }
             else
             {
@@ -611,8 +608,7 @@ namespace torneTec.PlatformObjects
             {
                 STAInvoker.STACallWrapper<bool> callWrapper = new STAInvoker.STACallWrapper<bool>(
                     ((IPmIMCPlatform)this).CanStopOnlineCalibration);
-                bool clr_result = m_STAInvoker.Call<bool>(callWrapper);
-                return clr_result;
+                return m_STAInvoker.Call<bool>(callWrapper);
             }
             else
             {
