@@ -111,7 +111,7 @@ namespace torneTec.PlatformObjects
                     STAInvoker.STACallWrapper<IPmCANbasedDAQSettings> callWrapper = new STAInvoker.STACallWrapper<IPmCANbasedDAQSettings>(
                         delegate()
                         {
-                            torneTec.PlatformManagement.Automation.IPmCANbasedDAQSettings result;
+                            IPmCANbasedDAQSettings result;
                             using (new AutomationFlag(true))
                             {
                                 result = this.DAQSettings;
@@ -122,7 +122,7 @@ namespace torneTec.PlatformObjects
                 }
                 else
                 {
-                    torneTec.PlatformManagement.Automation.IPmCANbasedDAQSettings result;
+                    IPmCANbasedDAQSettings result;
                     using (new AutomationFlag(true))
                     {
                         result = this.DAQSettings;
